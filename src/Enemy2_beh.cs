@@ -1,0 +1,188 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Enemy that needs two laser hits: the first hit turns it red, the second destroys it for 5
+/// points.
+/// </summary>
+[Serializable]
+public class Enemy2_beh : MonoBehaviour
+{
+    int maxDamage = 1;
+    int currentDamage;
+    GameObject playerReference;
+    Vector3 movementVector;
+    public GameObject explosionEffect;
+
+    /// <summary>
+    /// Static, so ChangeSpeed on any one instance changes the speed of every enemy of this type.
+    /// </summary>
+    public static float enemySpeed = 10;
+    public virtual void ChangeSpeed(float inSpeed)
+    {
+        enemySpeed = inSpeed;
+    }
+
+    public virtual void Awake()
+    {
+        playerReference = GameObject.Find("Player");
+    }
+
+    public virtual void Update()
+    {
+        // Checks the scene every frame rather than the cached reference, so movement stops once
+        // the player object is gone.
+        if (GameObject.Find("Player") != null)
+        {
+            UpdateMovement();
+        }
+    }
+
+    public virtual void OnTriggerEnter(Collider collision)
+    {
+        switch (collision.gameObject.name)
+        {
+            case "Wall":
+                WallCollide();
+                break;
+            case "Lazer(Clone)":
+
+                // currentDamage starts at 0 and maxDamage is 1, so the first laser only counts up
+                // and the second one destroys.
+                if (currentDamage == maxDamage)
+                {
+                    Destroy(gameObject);
+                    Instantiate(explosionEffect, transform.position, Quaternion.identity);
+                    // checked makes an int overflow of the shared score throw instead of wrapping.
+                    Lazer_beh.score = checked(Lazer_beh.score + 5);
+                }
+                else
+                {
+                    renderer.material.color = Color.red;
+                    currentDamage = checked(currentDamage + 1);
+                }
+
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Wraps to the opposite wall at ±19 and snaps y to 0; only one axis is wrapped per contact, x
+    /// before z.
+    /// </summary>
+    public virtual void WallCollide()
+    {
+        Vector3 objPosition = rigidbody.position;
+        if (objPosition.x >= 19)
+        {
+            transform.position = new Vector3(-19, 0, objPosition.z);
+        }
+        else
+        {
+            if (objPosition.x <= -19)
+            {
+                transform.position = new Vector3(19, 0, objPosition.z);
+            }
+            else
+            {
+                if (objPosition.z >= 19)
+                {
+                    transform.position = new Vector3(objPosition.x, 0, -19);
+                }
+                else
+                {
+                    if (objPosition.z <= -19)
+                    {
+                        transform.position = new Vector3(objPosition.x, 0, 19);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void UpdateMovement()
+    {
+        float playerPosX = playerReference.transform.position.x;
+        float playerPosZ = playerReference.transform.position.z;
+        float enemyPosX = transform.position.x;
+        float enemyPosZ = transform.position.z;
+        Vector3 policeEnemyAxis = new Vector3(0, 0, 0);
+        float axisCompareMax = 19;
+        Vector3 ePG;
+        float xVal;
+        float zVal;
+        float policeEnemyAxisX = 0;
+        float policeEnemyAxisZ = 0;
+        // Built from last frame's movementVector, so on the very first frame this is zero.
+        ePG = enemySpeed * movementVector;
+        //If not around player, Get enemy to player
+        if (playerPosX >= 7 ||
+                playerPosX <= -7 ||
+                playerPosZ >= 7 ||
+                playerPosZ <= -7)
+        {
+            if (playerPosX < enemyPosX)
+            {
+                xVal = enemyPosX - playerPosX;
+            }
+            else
+            {
+                xVal = playerPosX - enemyPosX;
+            }
+
+            // Either offset exactly equal to 19 leaves its multiplier at 0, zeroing that velocity
+            // axis.
+            if (xVal > axisCompareMax)
+            {
+                policeEnemyAxisZ = -1;
+            }
+            else
+            {
+                if (xVal < axisCompareMax)
+                {
+                    policeEnemyAxisZ = 1;
+                }
+            }
+
+            if (playerPosZ < enemyPosZ)
+            {
+                zVal = enemyPosZ - playerPosZ;
+            }
+            else
+            {
+                zVal = playerPosZ - enemyPosZ;
+            }
+
+            if (zVal > axisCompareMax)
+            {
+                policeEnemyAxisX = -1;
+            }
+            else
+            {
+                if (zVal < axisCompareMax)
+                {
+                    policeEnemyAxisX = 1;
+                }
+            }
+
+            movementVector = playerReference.transform.position - transform.position;
+            movementVector.Normalize();
+
+            // Offsets beyond 19 flip the chase direction on that axis, so the enemy heads through
+            // the wrapping wall.
+            ePG.x = ePG.x * policeEnemyAxisZ;
+            ePG.y = 0;
+            ePG.z = ePG.z * policeEnemyAxisX;
+            // Eases 3% of the way toward the target velocity each frame, e.g. from 0 toward 10
+            // gives 0.3, then 0.591.
+            rigidbody.velocity = rigidbody.velocity + 0.03f * (ePG - rigidbody.velocity);
+        }
+        else
+        {
+            movementVector = playerReference.transform.position - transform.position;
+            movementVector.Normalize();
+            rigidbody.velocity = rigidbody.velocity + 0.03f * ((movementVector * enemySpeed) - rigidbody.velocity);
+        }
+    }
+}

@@ -1,0 +1,175 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class Enemy3_beh : MonoBehaviour
+{
+    GameObject playerReference;
+    Vector3 movementVector;
+    public GameObject explosionEffect;
+
+    public static float enemySpeed = 10;
+    public virtual void ChangeSpeed(float inSpeed)
+    {
+        enemySpeed = inSpeed;
+    }
+
+    public virtual void Awake()
+    {
+        playerReference = GameObject.Find("Player");
+    }
+
+    public virtual void Update()
+    {
+        if (GameObject.Find("Player") != null)
+        {
+            UpdateMovement();
+        }
+    }
+
+    /// <summary>
+    /// Calls Physics.IgnoreCollision twice with the same arguments; after 10 seconds it moves the
+    /// enemy to a random spot at y = -10 within ±18.
+    /// </summary>
+    public virtual IEnumerator RandSpawn()
+    {
+        Physics.IgnoreCollision(playerReference.collider, collider);
+        yield return new WaitForSeconds(10);
+        // The int overload of Random.Range excludes the maximum, so x and z land in -18..17.
+        transform.position = new Vector3(UnityEngine.Random.Range(-18, 18), -10, UnityEngine.Random.Range(-18, 18));
+        yield return new WaitForSeconds(2);
+        Physics.IgnoreCollision(playerReference.collider, collider);
+    }
+
+    public virtual void OnTriggerEnter(Collider collision)
+    {
+        switch (collision.gameObject.name)
+        {
+            case "Wall":
+                WallCollide();
+                break;
+            case "Lazer(Clone)":
+                // Enemy that keeps jumping to random spots; a single hit destroys it for 10
+                // points.
+                Destroy(gameObject);
+                Instantiate(explosionEffect, transform.position, Quaternion.identity);
+                Lazer_beh.score = checked(Lazer_beh.score + 10);
+                break;
+        }
+    }
+
+    public virtual void WallCollide()
+    {
+        Vector3 objPosition = rigidbody.position;
+        if (objPosition.x >= 19)
+        {
+            transform.position = new Vector3(-19, 0, objPosition.z);
+        }
+        else
+        {
+            if (objPosition.x <= -19)
+            {
+                transform.position = new Vector3(19, 0, objPosition.z);
+            }
+            else
+            {
+                if (objPosition.z >= 19)
+                {
+                    transform.position = new Vector3(objPosition.x, 0, -19);
+                }
+                else
+                {
+                    if (objPosition.z <= -19)
+                    {
+                        transform.position = new Vector3(objPosition.x, 0, 19);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void UpdateMovement()
+    {
+        float playerPosX = playerReference.transform.position.x;
+        float playerPosZ = playerReference.transform.position.z;
+        float enemyPosX = transform.position.x;
+        float enemyPosZ = transform.position.z;
+        Vector3 policeEnemyAxis = new Vector3(0, 0, 0);
+        float axisCompareMax = 19;
+        Vector3 ePG;
+        float xVal;
+        float zVal;
+        float policeEnemyAxisX = 0;
+        float policeEnemyAxisZ = 0;
+        ePG = enemySpeed * movementVector;
+        // Runs every frame, so a new RandSpawn coroutine starts each frame and the jumps keep
+        // repeating.
+        StartCoroutine(RandSpawn());
+        //If not around player, Get enemy to player
+        if (playerPosX >= 7 ||
+                playerPosX <= -7 ||
+                playerPosZ >= 7 ||
+                playerPosZ <= -7)
+        {
+            if (playerPosX < enemyPosX)
+            {
+                xVal = enemyPosX - playerPosX;
+            }
+            else
+            {
+                xVal = playerPosX - enemyPosX;
+            }
+
+            if (xVal > axisCompareMax)
+            {
+                policeEnemyAxisZ = -1;
+            }
+            else
+            {
+                if (xVal < axisCompareMax)
+                {
+                    policeEnemyAxisZ = 1;
+                }
+            }
+
+            if (playerPosZ < enemyPosZ)
+            {
+                zVal = enemyPosZ - playerPosZ;
+            }
+            else
+            {
+                zVal = playerPosZ - enemyPosZ;
+            }
+
+            if (zVal > axisCompareMax)
+            {
+                policeEnemyAxisX = -1;
+            }
+            else
+            {
+                if (zVal < axisCompareMax)
+                {
+                    policeEnemyAxisX = 1;
+                }
+            }
+
+            movementVector = playerReference.transform.position - transform.position;
+            movementVector.Normalize();
+
+            ePG.x = ePG.x * policeEnemyAxisZ;
+            ePG.y = 0;
+            ePG.z = ePG.z * policeEnemyAxisX;
+            // Eases 3% of the way toward the target each frame rather than setting the velocity
+            // outright.
+            rigidbody.velocity = rigidbody.velocity + 0.03f * (ePG - rigidbody.velocity);
+        }
+        else
+        {
+            movementVector = playerReference.transform.position - transform.position;
+            movementVector.Normalize();
+            rigidbody.velocity = rigidbody.velocity + 0.03f * ((movementVector * enemySpeed) - rigidbody.velocity);
+        }
+    }
+}
