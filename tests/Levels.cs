@@ -1,3 +1,4 @@
+global using Object = UnityEngine.Object;
 using UnityEngine;
 using Xunit;
 
@@ -6,16 +7,28 @@ using Xunit;
 /// <summary>Starts a level as the program does, in a world of its own.</summary>
 public abstract class Levels
 {
-    /// <summary>Loads the level and runs its first frame, without the named objects.</summary>
-    protected static void Load(int level, params string[] without)
+    /// <summary>Loads the level and runs its first frame without the named objects, which it hands back.</summary>
+    protected static GameObject[] Load(int level, params string[] without)
     {
         Host.Reset();
+        // The banners are static and a test's world may have been reset before their coroutines cleared them.
+        ScoresLives_beh.Invincible = ScoresLives_beh.GunSpeed = ScoresLives_beh.EnemySlow = ScoresLives_beh.Multibullets = false;
+        ScoresLives_beh.showLevel = false;
         Host.LevelBuilder = Scenes.Build;
         Application.LoadLevel(level);
         Host.Step();
-        foreach (var name in without) Host.Scene.Remove(GameObject.Find(name));
+        var removed = without.Select(GameObject.Find).ToArray();
+        foreach (var gone in removed) Host.Scene.Remove(gone);
         Host.Step();
+        return removed;
     }
+
+    /// <summary>The game level, kept still: no spawn controller and no power-ups; hands back the enemy prefabs.</summary>
+    protected static GameObject[] Game() =>
+        Load(1, "SpawnController", "PowerUps")[0].GetComponent<SpawnContoller_beh>().setEnemyTypeList;
+
+    protected static GameObject Make(GameObject prefab, Vector3 position) =>
+        (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
 
     protected static void Wait(float seconds)
     {
