@@ -54,7 +54,7 @@ public class SpawnPoint_beh : MonoBehaviour
 		StartSpawner();
 	}
 
-	public virtual void StartRandomizePositionOnX(int interval)
+	public virtual void StartRandomizePositionOnX(float interval)
 	{
 		InvokeRepeating("RandomizePositionOnX", 0, interval);
 	}
@@ -69,7 +69,7 @@ public class SpawnPoint_beh : MonoBehaviour
 		transform.position = new Vector3(UnityEngine.Random.Range(-18, 18), transform.position.y, transform.position.z);
 	}
 
-	public virtual void StartRandomizePositionOnY(int interval)
+	public virtual void StartRandomizePositionOnY(float interval)
 	{
 		InvokeRepeating("RandomizePositionOnY", 0, interval);
 	}
