@@ -25,13 +25,13 @@ public class PowerUp_beh : MonoBehaviour {
 	{
 		if (Player_beh.multib)
 		{  //If you already have multibullets (can't get same powerup during active powerup) change time delay and hold it out till powerup finishes
-			// While multib is set, only the first two entries can spawn, keeping the triple shot
+			// While multib is set, only the first three entries can spawn, keeping the triple shot
 			// pickup out.
 			yield return new WaitForSeconds(Random.Range(15f, 30f));
       //Pick a random spot to spawn a random powerup
 			Vector3 powerSpawn = new Vector3(Random.Range(-19, 19), 0, Random.Range(-19, 19));
 			print("multib");
-			Instantiate(puList[Random.Range(0, 2)], powerSpawn, Quaternion.identity);
+			Instantiate(puList[Random.Range(0, 3)], powerSpawn, Quaternion.identity);
 			// Awake starts the next SpawnPower and rebuilds puList, making this an endless chain
 			// of one-shot timers.
 			Awake();
