@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-3: the menu, the instructions and the music.</summary>
+/// <summary>Jobs 1-3 and 14: the menu, the instructions, the music and the pause menu.</summary>
 public class ScreensTests : Levels
 {
     [Fact]
@@ -49,5 +49,43 @@ public class ScreensTests : Levels
         var sound = music.GetComponent<AudioSource>();
         Assert.True(sound.isPlaying && sound.loop);
         Assert.Equal("Music", sound.clip.name);
+    }
+
+    static void PressEscape()
+    {
+        Input.SetButton("Escape", true);
+        Host.Step();
+        Input.SetButton("Escape", false);
+        Host.Step();
+    }
+
+    [Fact]
+    public void EscapePausesAndThePauseMenuLeadsOn()
+    {
+        Load(1, "PowerUps");
+        Wait(1);
+        PressEscape();
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Shows("Paused"));
+        var positions = Host.Scene.Select(g => g.transform.position).ToList();
+        Wait(1);
+        Assert.Equal(positions, Host.Scene.Select(g => g.transform.position));
+        PressEscape();
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Shows("Paused"));
+
+        PressEscape();
+        Lazer_beh.score = 3;
+        Click("Restart");
+        Assert.Equal((1, 5, 0, 1f), (Application.loadedLevel, Player_beh.lives, Lazer_beh.score, Time.timeScale));
+        Assert.False(Shows("Paused"));
+        PressEscape();
+        Click("Main Menu");
+        Assert.Equal(0, Application.loadedLevel);
+
+        Load(1, "PowerUps");
+        PressEscape();
+        Click("Quit");
+        Assert.True(Host.HasQuit);
     }
 }
