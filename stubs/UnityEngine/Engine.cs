@@ -98,7 +98,7 @@ namespace UnityEngine
             return loads;
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours() => Scene.ToList().SelectMany(g => g.Behaviours()).Where(b => !b.gameObject.gone);
+        static IEnumerable<MonoBehaviour> Behaviours() => Scene.ToList().SelectMany(g => g.Behaviours());
 
         static bool Due(double when) => time >= when - 1e-6;
 
