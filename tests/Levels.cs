@@ -23,9 +23,12 @@ public abstract class Levels
         return removed;
     }
 
-    /// <summary>The game level, kept still: no spawn controller and no power-ups; hands back the enemy prefabs.</summary>
-    protected static GameObject[] Game() =>
-        Load(1, "SpawnController", "PowerUps")[0].GetComponent<SpawnContoller_beh>().setEnemyTypeList;
+    /// <summary>The game level, kept still: no spawn controller and no power-ups; hands back their behaviours.</summary>
+    protected static (SpawnContoller_beh spawner, PowerUp_beh powerUps) Game()
+    {
+        var removed = Load(1, "SpawnController", "PowerUps");
+        return (removed[0].GetComponent<SpawnContoller_beh>(), removed[1].GetComponent<PowerUp_beh>());
+    }
 
     protected static GameObject Make(GameObject prefab, Vector3 position) =>
         (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);

@@ -39,7 +39,7 @@ public class PlayTests : Levels
     [Fact]
     public void EnemiesChaseWrapAndEnemy3Jumps()
     {
-        var prefabs = Game();
+        var prefabs = Game().spawner.setEnemyTypeList;
         var wrapping = Make(prefabs[0], new Vector3(19.2f, 0, 10));
         Host.Step();
         Assert.Equal(-19, wrapping.transform.position.x, 0.5f);
@@ -56,7 +56,7 @@ public class PlayTests : Levels
     [Fact]
     public void ShotEnemiesScoreAndExplode()
     {
-        var prefabs = Game();
+        var prefabs = Game().spawner.setEnemyTypeList;
         var lazer = Player.GetComponent<Player_beh>().laserObj;
         var enemies = prefabs.Select((prefab, i) => Make(prefab, new Vector3(10, 0, 6 * i - 6))).ToList();
         void Shoot(GameObject enemy)
@@ -81,7 +81,7 @@ public class PlayTests : Levels
     [Fact]
     public void EnemyTouchCostsALifeAndTheLastEndsTheGame()
     {
-        var enemy = Game()[0];
+        var enemy = Game().spawner.setEnemyTypeList[0];
         void Touch()
         {
             Object.Destroy(Make(enemy, Player.transform.position));

@@ -45,13 +45,11 @@ public class PowerUpTests : Levels
         Assert.Equal(new[] { "FastGunSpeed(Clone)", "Invincibility(Clone)", "SlowEnemies(Clone)" }, seen.Order());
     }
 
-    /// <summary>The level without spawn controller and power-up spawner; hands back the four pick-ups and the Enemy.</summary>
+    /// <summary>The game level kept still; hands back the four pick-ups and the Enemy.</summary>
     static (GameObject[] pickUps, GameObject enemy) Still()
     {
-        var removed = Load(1, "SpawnController", "PowerUps");
-        var powerUps = removed[1].GetComponent<PowerUp_beh>();
-        return (new[] { powerUps.spawnPU1, powerUps.spawnPU2, powerUps.spawnPU3, powerUps.spawnPU4 },
-            removed[0].GetComponent<SpawnContoller_beh>().setEnemyTypeList[0]);
+        var (spawner, powerUps) = Game();
+        return (new[] { powerUps.spawnPU1, powerUps.spawnPU2, powerUps.spawnPU3, powerUps.spawnPU4 }, spawner.setEnemyTypeList[0]);
     }
 
     static Player_beh Player => GameObject.Find("Player").GetComponent<Player_beh>();
