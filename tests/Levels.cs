@@ -33,6 +33,13 @@ public abstract class Levels
     protected static GameObject Make(GameObject prefab, Vector3 position) =>
         (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
 
+    /// <summary>A copy of the prefab touches the player for one frame, then goes.</summary>
+    protected static void Touch(GameObject prefab)
+    {
+        Object.Destroy(Make(prefab, GameObject.Find("Player").transform.position));
+        Host.Step();
+    }
+
     protected static void Wait(float seconds)
     {
         for (int i = 0; i < Math.Round(seconds / Host.frame); i++) Host.Step();

@@ -82,24 +82,19 @@ public class PlayTests : Levels
     public void EnemyTouchCostsALifeAndTheLastEndsTheGame()
     {
         var enemy = Game().spawner.setEnemyTypeList[0];
-        void Touch()
-        {
-            Object.Destroy(Make(enemy, Player.transform.position));
-            Host.Step();
-        }
 
-        Touch();
+        Touch(enemy);
         Assert.Equal(4, Player_beh.lives);
         Assert.False(Player.renderer.enabled);
         Wait(2.7f);
         Assert.True(Player.renderer.enabled);
         Assert.Equal(0, Player.transform.position.y);
         Assert.InRange(Player.transform.position.x, -10, 10);
-        Touch();
+        Touch(enemy);
         Assert.Equal(4, Player_beh.lives);
         Wait(1.5f);
         Player_beh.lives = 1;
-        Touch();
+        Touch(enemy);
         Host.Step();
         Assert.True(Player_beh.gameOver);
         Assert.Equal(0, Time.timeScale);

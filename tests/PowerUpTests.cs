@@ -54,13 +54,6 @@ public class PowerUpTests : Levels
 
     static Player_beh Player => GameObject.Find("Player").GetComponent<Player_beh>();
 
-    static void Touch(GameObject prefab)
-    {
-        var touched = Make(prefab, Player.transform.position);
-        Host.Step();
-        Object.Destroy(touched);
-    }
-
     [Fact]
     public void EachPickUpGivesItsPower()
     {
