@@ -8,6 +8,7 @@ public class Enemy3_beh : MonoBehaviour
 {
     GameObject playerReference;
     Vector3 movementVector;
+    bool randSpawnStarted;
     public GameObject explosionEffect;
 
     public static float enemySpeed = 10;
@@ -30,8 +31,8 @@ public class Enemy3_beh : MonoBehaviour
     }
 
     /// <summary>
-    /// Calls Physics.IgnoreCollision twice with the same arguments; after 10 seconds it moves the
-    /// enemy to a random spot at y = -10 within ±18.
+    /// Ignores collisions with the player; after 10 seconds it moves the enemy to a random spot at
+    /// y = -10 within ±18, and 2 seconds later lets the two collide again.
     /// </summary>
     public virtual IEnumerator RandSpawn()
     {
@@ -40,7 +41,7 @@ public class Enemy3_beh : MonoBehaviour
         // The int overload of Random.Range excludes the maximum, so x and z land in -18..17.
         transform.position = new Vector3(UnityEngine.Random.Range(-18, 18), -10, UnityEngine.Random.Range(-18, 18));
         yield return new WaitForSeconds(2);
-        Physics.IgnoreCollision(playerReference.collider, collider);
+        Physics.IgnoreCollision(playerReference.collider, collider, false);
     }
 
     public virtual void OnTriggerEnter(Collider collision)
@@ -51,7 +52,7 @@ public class Enemy3_beh : MonoBehaviour
                 WallCollide();
                 break;
             case "Lazer(Clone)":
-                // Enemy that keeps jumping to random spots; a single hit destroys it for 10
+                // Enemy that jumps to a random spot; a single hit destroys it for 10
                 // points.
                 Destroy(gameObject);
                 Instantiate(explosionEffect, transform.position, Quaternion.identity);
@@ -104,9 +105,12 @@ public class Enemy3_beh : MonoBehaviour
         float policeEnemyAxisX = 0;
         float policeEnemyAxisZ = 0;
         ePG = enemySpeed * movementVector;
-        // Runs every frame, so a new RandSpawn coroutine starts each frame and the jumps keep
-        // repeating.
-        StartCoroutine(RandSpawn());
+        // Runs every frame, so RandSpawn is started on the first one only.
+        if (!randSpawnStarted)
+        {
+            randSpawnStarted = true;
+            StartCoroutine(RandSpawn());
+        }
         //If not around player, Get enemy to player
         if (playerPosX >= 7 ||
                 playerPosX <= -7 ||

@@ -47,8 +47,21 @@ public class PlayTests : Levels
         var before = enemies.Select(e => Distance(e, Player)).ToList();
         Wait(1);
         for (int i = 0; i < enemies.Count; i++) Assert.True(Distance(enemies[i], Player) < before[i] - 3, prefabs[i].name);
-        Wait(9.5f);
+        Assert.Equal(5, Player_beh.lives);
+        foreach (var chaser in new[] { wrapping, enemies[0], enemies[1] }) Object.Destroy(chaser);
+        Wait(9.1f);
         Assert.True(enemies[2].transform.position.y < -9);
+        // It jumps once, and 2 s after the jump it can touch the player again.
+        for (int i = 0; i < 10; i++)
+        {
+            var at = enemies[2].transform.position;
+            Host.Step();
+            Assert.True((enemies[2].transform.position - at).magnitude < 1);
+        }
+        Wait(2);
+        enemies[2].transform.position = Player.transform.position;
+        Host.Step();
+        Assert.Equal(4, Player_beh.lives);
     }
 
     static float Distance(GameObject a, GameObject b) => (a.transform.position - b.transform.position).magnitude;
