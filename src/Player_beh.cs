@@ -170,8 +170,6 @@ public class Player_beh : MonoBehaviour {
 		}
 		else if (((name == "Enemy2(Clone)") || (name == "Enemy3(Clone)")))
 		{  //enemy (2) or (3)
-			// An Enemy2 hit while invincible passes both checks, so the score goes up twice and
-			// Destroy is called twice on it.
 			if (name == "Enemy2(Clone)")
 			{  //if enemy (2) destroy turn on effects
 				if (invinc)
@@ -183,8 +181,9 @@ public class Player_beh : MonoBehaviour {
 				}
 			}
 			// Enemy2 and Enemy3 share this branch, so a non-invincible touch by either costs a
-			// life.
-			if (invinc)
+			// life; UpdateLives spares an invincible player, so an invincible touch of an Enemy2 is
+			// scored once, above.
+			if (invinc && name == "Enemy3(Clone)")
 			{
 				Destroy(collision.gameObject);
 				Instantiate(explosionEffect, transform.position, Quaternion.identity);

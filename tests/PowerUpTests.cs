@@ -45,11 +45,11 @@ public class PowerUpTests : Levels
         Assert.Equal(new[] { "FastGunSpeed(Clone)", "Invincibility(Clone)", "SlowEnemies(Clone)" }, seen.Order());
     }
 
-    /// <summary>The game level kept still; hands back the four pick-ups and the Enemy.</summary>
-    static (GameObject[] pickUps, GameObject enemy) Still()
+    /// <summary>The game level kept still; hands back the four pick-ups and the enemy types.</summary>
+    static (GameObject[] pickUps, GameObject[] enemies) Still()
     {
         var (spawner, powerUps) = Game();
-        return (new[] { powerUps.spawnPU1, powerUps.spawnPU2, powerUps.spawnPU3, powerUps.spawnPU4 }, spawner.setEnemyTypeList[0]);
+        return (new[] { powerUps.spawnPU1, powerUps.spawnPU2, powerUps.spawnPU3, powerUps.spawnPU4 }, spawner.setEnemyTypeList);
     }
 
     static Player_beh Player => GameObject.Find("Player").GetComponent<Player_beh>();
@@ -57,7 +57,7 @@ public class PowerUpTests : Levels
     [Fact]
     public void EachPickUpGivesItsPower()
     {
-        var (pickUps, enemy) = Still();
+        var (pickUps, enemies) = Still();
         Touch(pickUps[1]);
         Assert.True(Shows("FIRE RATE INCREASED!"));
         Assert.Equal(0.23f, Player.bulletFrequency, 0.001f);
@@ -78,12 +78,13 @@ public class PowerUpTests : Levels
         Assert.True(Shows("INVINCIBLE!"));
         Assert.Same(Player.invincibleTexture, Player.renderer.material.mainTexture);
         Assert.Equal(4, Host.Scene.Count(g => g.name == "Explosion(Clone)"));
-        Touch(enemy);
-        Assert.Equal((5, 1), (Player_beh.lives, Lazer_beh.score));
+        Touch(enemies[0]);
+        Touch(enemies[1]);
+        Assert.Equal((5, 2), (Player_beh.lives, Lazer_beh.score));
         Wait(8);
         Assert.Same(Player.norTexture, Player.renderer.material.mainTexture);
         // Dying ends every power.
-        Touch(enemy);
+        Touch(enemies[0]);
         Assert.Equal(4, Player_beh.lives);
         Assert.False(Player_beh.multib);
         Assert.Equal((0.3f, 10f, 10f), (Player.bulletFrequency, Enemy_beh.enemySpeed, Enemy2_beh.enemySpeed));
