@@ -20,7 +20,8 @@ public class Pause_beh : MonoBehaviour
             }
             else
             {
-                Time.timeScale = 1;
+                // After game over time stays stopped.
+                Time.timeScale = Player_beh.gameOver ? 0 : 1;
                 paused = false;
             }
         }

@@ -83,7 +83,13 @@ public class ScreensTests : Levels
         Click("Main Menu");
         Assert.Equal(0, Application.loadedLevel);
 
-        Load(1, "PowerUps");
+        // Unpausing after the game is over leaves time stopped.
+        var enemy = Game().spawner.setEnemyTypeList[0];
+        Player_beh.lives = 1;
+        Touch(enemy);
+        PressEscape();
+        PressEscape();
+        Assert.Equal(0, Time.timeScale);
         PressEscape();
         Click("Quit");
         Assert.True(Host.HasQuit);
