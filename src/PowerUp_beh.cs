@@ -41,7 +41,8 @@ public class PowerUp_beh : MonoBehaviour {
         //Replace delays and retry
 				yield return new WaitForSeconds(Random.Range(15f, 30f));
 				Vector3 powerSpawn = new Vector3(Random.Range(-19, 19), 0, Random.Range(-19, 19));
-				Instantiate(puList[Random.Range(0, puList.Length)], powerSpawn, Quaternion.identity);
+				// Multibullets picked up during the wait still keep their pickup out.
+				Instantiate(puList[Random.Range(0, Player_beh.multib ? 3 : puList.Length)], powerSpawn, Quaternion.identity);
 				Awake();
 		}
 	}
