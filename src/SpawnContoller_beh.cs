@@ -44,8 +44,8 @@ ControlLogic(  );
 			RemoveSpawns(  );
 			// Half a second of invincibility covers the moment new spawn points appear.
 			GameObject.Find("Player").SendMessage("Invincible", 0.5f);
-			// Old spawns are removed before new ones are made, but Destroy takes effect at frame
-			// end, so tag searches this frame still find the old objects.
+			// Old spawns are removed before new ones are made; Destroy takes effect at frame end,
+			// so RemoveSpawns untags them to keep this frame's tag searches to the new ones.
 			CreateSpawns(  );
 			ApplyEnemySpawnLocations(  );
 		}
@@ -157,6 +157,7 @@ ControlLogic(  );
 		if (spawnPointInstanceList.Length != 0)
 		{
 			for(int i = 0; i < spawnPointInstanceList.Length; ++i) {
+				spawnPointInstanceList[i].tag = "Untagged";
 				Destroy(spawnPointInstanceList[i]);
 			}//For int i ...
 		}
