@@ -15,6 +15,7 @@ public class Player_beh : MonoBehaviour {
 	public static bool gameOver;  //Check game over status
 	private bool isAlive;   //Is player alive?
 	private bool invinc;  //Is this character invincible - Basic pick up powerup
+	private int invincTimers;  //Running Invincible countdowns
 	private GameObject Enemies;  //Store enemies on screen
 	private bool bullets = false;  //Is the player able to shoot?
 		//For Powerup event effect: Start
@@ -303,13 +304,18 @@ public class Player_beh : MonoBehaviour {
 				intime = defaultInvincibiltyTime;
 			}
 			invinc = true;
+			invincTimers++;
 			StartInvincibility(  );
 			StartCoroutine_Auto(InText(1));
 			yield return new WaitForSeconds(intime);
-			// Each running Invincible coroutine clears invinc when its own timer ends, so a
-			// shorter, later one can end a longer one early.
-			invinc = false;
-			StopInvincibility(  );
+			// Only the last running Invincible countdown clears invinc, so a shorter, later one
+			// cannot end a longer one early.
+			invincTimers--;
+			if (invincTimers == 0)
+			{
+				invinc = false;
+				StopInvincibility(  );
+			}
 		}
 	}
 	
@@ -404,9 +410,10 @@ public class Player_beh : MonoBehaviour {
 	//Death Effect:
 	
 		Instantiate(dieExp, transform.position, Quaternion.identity);
-		// insideUnitCircle has Z = 0, so spawnPos.z is always 0 and the respawn is on the X axis
-		// within 10 units of centre.
+		// insideUnitCircle has Z = 0, so its Y is taken as Z: the respawn is within 10 units of
+		// centre on the floor plane.
 		Vector3 spawnPos = Random.insideUnitCircle * 10;
+		spawnPos.z = spawnPos.y;
 	
 		//Init:
 	
