@@ -37,12 +37,12 @@ public class Pause_beh : MonoBehaviour
             GUI.Box(new Rect(375, 200, Screen.width / 2, Screen.height / 2), "Paused");
         }
 
-        if (paused && GUI.Button(new Rect((Screen.width / 2) - 50, (Screen.height / 2) - 110, (float)110, (float)30), "Main Menu"))
+        if (paused && GUI.Button(new Rect((Screen.width / 2) - 50, (Screen.height / 2) - 110, 110, 30), "Main Menu"))
         {
             Application.LoadLevel(0);
         }
 
-        if (paused && GUI.Button(new Rect((Screen.width / 2) - 50, (Screen.height / 2) - 80, (float)110, (float)30), "Restart"))
+        if (paused && GUI.Button(new Rect((Screen.width / 2) - 50, (Screen.height / 2) - 80, 110, 30), "Restart"))
         {
             // The statics survive the reload, so lives and score must be reset by hand; timeScale
             // returns to 1 so the new level is not frozen.
@@ -52,7 +52,7 @@ public class Pause_beh : MonoBehaviour
             Time.timeScale = 1;
         }
 
-        if (paused && GUI.Button(new Rect((Screen.width / 2) - 50, (Screen.height / 2) - 50, (float)110, (float)30), "Quit"))
+        if (paused && GUI.Button(new Rect((Screen.width / 2) - 50, (Screen.height / 2) - 50, 110, 30), "Quit"))
         {
             // timeScale is reset before quitting, which matters in the editor where
             // Application.Quit does nothing.
