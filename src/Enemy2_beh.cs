@@ -54,13 +54,12 @@ public class Enemy2_beh : MonoBehaviour
                 {
                     Destroy(gameObject);
                     Instantiate(explosionEffect, transform.position, Quaternion.identity);
-                    // checked makes an int overflow of the shared score throw instead of wrapping.
-                    Lazer_beh.score = checked(Lazer_beh.score + 5);
+                    Lazer_beh.score += 5;
                 }
                 else
                 {
                     renderer.material.color = Color.red;
-                    currentDamage = checked(currentDamage + 1);
+                    currentDamage++;
                 }
 
                 break;

@@ -56,7 +56,7 @@ public class Enemy3_beh : MonoBehaviour
                 // points.
                 Destroy(gameObject);
                 Instantiate(explosionEffect, transform.position, Quaternion.identity);
-                Lazer_beh.score = checked(Lazer_beh.score + 10);
+                Lazer_beh.score += 10;
                 break;
         }
     }

@@ -44,7 +44,7 @@ public class Enemy_beh : MonoBehaviour
                 // the object at the end of the frame.
                 Destroy(gameObject);
                 Instantiate(explosionEffect, transform.position, Quaternion.identity);
-                Lazer_beh.score = checked(Lazer_beh.score + 1);
+                Lazer_beh.score++;
                 break;
         }
     }
