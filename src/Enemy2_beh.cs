@@ -106,7 +106,6 @@ public class Enemy2_beh : MonoBehaviour
         float playerPosZ = playerReference.transform.position.z;
         float enemyPosX = transform.position.x;
         float enemyPosZ = transform.position.z;
-        Vector3 policeEnemyAxis = new Vector3(0, 0, 0);
         float axisCompareMax = 19;
         Vector3 ePG;
         float xVal;

@@ -90,7 +90,6 @@ public class Enemy_beh : MonoBehaviour
         float enemyPosX = transform.position.x;
         float enemyPosZ = transform.position.z;
         float axisCompareMax = 19;
-        Vector3 policeEnemyAxis = new Vector3(0, 0, 0);
         float xVal;
         float zVal;
         float policeEnemyAxisX = 0;

@@ -96,7 +96,7 @@ ControlLogic(  );
 	public virtual void CreateSpawns(  )  //Creates spawn points
 	{
 		for(int i = 0; i < setNumSpawnPoints[thisSpawnLevel]; ++i) {
-			Object Spawns = Instantiate(spawnerPrefab, new Vector3(Random.Range(-18, +18), -10, Random.Range(-18, +18)), Quaternion.identity);
+			Instantiate(spawnerPrefab, new Vector3(Random.Range(-18, +18), -10, Random.Range(-18, +18)), Quaternion.identity);
 		}//for int i ...
 		ApplyEnemySpawnType();
 	}
