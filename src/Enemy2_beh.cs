@@ -107,13 +107,13 @@ public class Enemy2_beh : MonoBehaviour
         float enemyPosX = transform.position.x;
         float enemyPosZ = transform.position.z;
         float axisCompareMax = 19;
-        Vector3 ePG;
+        Vector3 targetVelocity;
         float xVal;
         float zVal;
         float policeEnemyAxisX = 0;
         float policeEnemyAxisZ = 0;
         // Built from last frame's movementVector, so on the very first frame this is zero.
-        ePG = enemySpeed * movementVector;
+        targetVelocity = enemySpeed * movementVector;
         //If not around player, Get enemy to player
         if (playerPosX >= 7 ||
                 playerPosX <= -7 ||
@@ -133,13 +133,13 @@ public class Enemy2_beh : MonoBehaviour
             // axis.
             if (xVal > axisCompareMax)
             {
-                policeEnemyAxisZ = -1;
+                policeEnemyAxisX = -1;
             }
             else
             {
                 if (xVal < axisCompareMax)
                 {
-                    policeEnemyAxisZ = 1;
+                    policeEnemyAxisX = 1;
                 }
             }
 
@@ -154,13 +154,13 @@ public class Enemy2_beh : MonoBehaviour
 
             if (zVal > axisCompareMax)
             {
-                policeEnemyAxisX = -1;
+                policeEnemyAxisZ = -1;
             }
             else
             {
                 if (zVal < axisCompareMax)
                 {
-                    policeEnemyAxisX = 1;
+                    policeEnemyAxisZ = 1;
                 }
             }
 
@@ -169,12 +169,12 @@ public class Enemy2_beh : MonoBehaviour
 
             // Offsets beyond 19 flip the chase direction on that axis, so the enemy heads through
             // the wrapping wall.
-            ePG.x = ePG.x * policeEnemyAxisZ;
-            ePG.y = 0;
-            ePG.z = ePG.z * policeEnemyAxisX;
+            targetVelocity.x = targetVelocity.x * policeEnemyAxisX;
+            targetVelocity.y = 0;
+            targetVelocity.z = targetVelocity.z * policeEnemyAxisZ;
             // Eases 3% of the way toward the target velocity each frame, e.g. from 0 toward 10
             // gives 0.3, then 0.591.
-            rigidbody.velocity = rigidbody.velocity + 0.03f * (ePG - rigidbody.velocity);
+            rigidbody.velocity = rigidbody.velocity + 0.03f * (targetVelocity - rigidbody.velocity);
         }
         else
         {

@@ -98,12 +98,12 @@ public class Enemy3_beh : MonoBehaviour
         float enemyPosX = transform.position.x;
         float enemyPosZ = transform.position.z;
         float axisCompareMax = 19;
-        Vector3 ePG;
+        Vector3 targetVelocity;
         float xVal;
         float zVal;
         float policeEnemyAxisX = 0;
         float policeEnemyAxisZ = 0;
-        ePG = enemySpeed * movementVector;
+        targetVelocity = enemySpeed * movementVector;
         // Runs every frame, so RandSpawn is started on the first one only.
         if (!randSpawnStarted)
         {
@@ -127,13 +127,13 @@ public class Enemy3_beh : MonoBehaviour
 
             if (xVal > axisCompareMax)
             {
-                policeEnemyAxisZ = -1;
+                policeEnemyAxisX = -1;
             }
             else
             {
                 if (xVal < axisCompareMax)
                 {
-                    policeEnemyAxisZ = 1;
+                    policeEnemyAxisX = 1;
                 }
             }
 
@@ -148,25 +148,25 @@ public class Enemy3_beh : MonoBehaviour
 
             if (zVal > axisCompareMax)
             {
-                policeEnemyAxisX = -1;
+                policeEnemyAxisZ = -1;
             }
             else
             {
                 if (zVal < axisCompareMax)
                 {
-                    policeEnemyAxisX = 1;
+                    policeEnemyAxisZ = 1;
                 }
             }
 
             movementVector = playerReference.transform.position - transform.position;
             movementVector.Normalize();
 
-            ePG.x = ePG.x * policeEnemyAxisZ;
-            ePG.y = 0;
-            ePG.z = ePG.z * policeEnemyAxisX;
+            targetVelocity.x = targetVelocity.x * policeEnemyAxisX;
+            targetVelocity.y = 0;
+            targetVelocity.z = targetVelocity.z * policeEnemyAxisZ;
             // Eases 3% of the way toward the target each frame rather than setting the velocity
             // outright.
-            rigidbody.velocity = rigidbody.velocity + 0.03f * (ePG - rigidbody.velocity);
+            rigidbody.velocity = rigidbody.velocity + 0.03f * (targetVelocity - rigidbody.velocity);
         }
         else
         {

@@ -96,7 +96,7 @@ public class Enemy_beh : MonoBehaviour
         float policeEnemyAxisZ = 0;
         // Uses last frame's direction; it is zero on the first frame because movementVector starts
         // as zero.
-        Vector3 ePG = enemySpeed * movementVector;
+        Vector3 targetVelocity = enemySpeed * movementVector;
         //If not around player, Get enemy to player
         if (playerPosX >= 7 ||
                 playerPosX <= -7 ||
@@ -116,13 +116,13 @@ public class Enemy_beh : MonoBehaviour
             // axis.
             if (xVal > axisCompareMax)
             {
-                policeEnemyAxisZ = -1;
+                policeEnemyAxisX = -1;
             }
             else
             {
                 if (xVal < axisCompareMax)
                 {
-                    policeEnemyAxisZ = 1;
+                    policeEnemyAxisX = 1;
                 }
             }
 
@@ -137,22 +137,22 @@ public class Enemy_beh : MonoBehaviour
 
             if (zVal > axisCompareMax)
             {
-                policeEnemyAxisX = -1;
+                policeEnemyAxisZ = -1;
             }
             else
             {
                 if (zVal < axisCompareMax)
                 {
-                    policeEnemyAxisX = 1;
+                    policeEnemyAxisZ = 1;
                 }
             }
 
             movementVector = playerReference.transform.position - transform.position;
             movementVector.Normalize();
-            ePG.x = ePG.x * policeEnemyAxisZ;
-            ePG.y = 0;
-            ePG.z = ePG.z * policeEnemyAxisX;
-            rigidbody.velocity = rigidbody.velocity + 0.03f * (ePG - rigidbody.velocity);
+            targetVelocity.x = targetVelocity.x * policeEnemyAxisX;
+            targetVelocity.y = 0;
+            targetVelocity.z = targetVelocity.z * policeEnemyAxisZ;
+            rigidbody.velocity = rigidbody.velocity + 0.03f * (targetVelocity - rigidbody.velocity);
         }
         else
         {
