@@ -104,12 +104,12 @@ ControlLogic(  );
 	public virtual void ApplyEnemySpawnLocations(  )  //Applies function from spawn logic (Done to use thisSpawnLevel)
 	{
 		spawnPointInstanceList = GameObject.FindGameObjectsWithTag("SpawnPoint");
-		Vector3 rightPos = new Vector3(-18, 0, 0);
-		Vector3 leftPos = new Vector3(18, 0, 0);
+		Vector3 rightPos = new Vector3(18, 0, 0);
+		Vector3 leftPos = new Vector3(-18, 0, 0);
 		Vector3 downPos = new Vector3(0, 0, -18);
 		Vector3 upPos = new Vector3(0, 0, 18);
 		int i = 0;
-		// Spawn points are dealt round-robin to the bottom, top, right and left edges; bottom and
+		// Spawn points are dealt round-robin to the bottom, top, left and right edges; bottom and
 		// top slide along X, left and right along the other axis.
 		while (i < spawnPointInstanceList.Length) {
 			spawnPointInstanceList[i].transform.position = downPos;
@@ -126,14 +126,14 @@ ControlLogic(  );
 			{
 				return ;  //Return if all spawn point instants are moved
 			}
-			spawnPointInstanceList[i].transform.position = rightPos;
+			spawnPointInstanceList[i].transform.position = leftPos;
 			spawnPointInstanceList[i].SendMessage("StartRandomizePositionOnY", setSpawnPointRelocSpeed[thisSpawnLevel]);
 			i++;
 			if (i == spawnPointInstanceList.Length)
 			{
 				return ;
 			}
-			spawnPointInstanceList[i].transform.position = leftPos;
+			spawnPointInstanceList[i].transform.position = rightPos;
 			spawnPointInstanceList[i].SendMessage("StartRandomizePositionOnY", setSpawnPointRelocSpeed[thisSpawnLevel]);
 			i++;
 			if (i == spawnPointInstanceList.Length)
