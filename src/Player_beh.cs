@@ -55,7 +55,7 @@ public class Player_beh : MonoBehaviour {
     {
 	    UpdateMovement(  );
 	    // Restarts firing after Die has stopped it and ReSpawn has set isAlive back.
-	    if (!(bullets))
+	    if (!bullets)
 	    {
 	      StartBullets(  );
 	    }
@@ -80,12 +80,12 @@ public class Player_beh : MonoBehaviour {
 	{
 		// Velocity is replaced each frame rather than added to, so releasing the keys stops the
 		// player at once; Y is always zero so movement stays on the floor plane.
-		rigidbody.velocity = new Vector3(((Input.GetAxis("Horizontal")) * (playerSpeed)), (0), ((Input.GetAxis("Vertical")) * (playerSpeed)));
+		rigidbody.velocity = new Vector3(Input.GetAxis("Horizontal") * playerSpeed, 0, Input.GetAxis("Vertical") * playerSpeed);
 	}
 	
 	public virtual void UpdateBullets(  ) //Controls shooting in game, with modifications for < Multibullets and < GunPowerUp
 	{
-		if (((Input.GetMouseButton(0)) || (Input.GetButton("Shoot"))))
+		if (Input.GetMouseButton(0) || Input.GetButton("Shoot"))
 		{
 			GameObject thisBullet = (GameObject) Instantiate(laserObj);
 			thisBullet.transform.position = transform.position;
@@ -95,7 +95,7 @@ public class Player_beh : MonoBehaviour {
 			Vector3 mouse = theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, theCamera.transform.position.y));
 			Vector3 thisDir = mouse - transform.position;
 			thisDir.Normalize();
-			thisBullet.rigidbody.velocity = (thisDir) * (bulletSpeed);
+			thisBullet.rigidbody.velocity = thisDir * bulletSpeed;
 			float angle = 0;
 			// Rotation is picked by which side of the X axis the shot goes; a shot with Z exactly
 			// zero keeps angle 0, or the previous shot's angle in the extra shots.
@@ -118,7 +118,7 @@ public class Player_beh : MonoBehaviour {
 				mouse = theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x + 15, Input.mousePosition.y + 15, theCamera.transform.position.y));
 				thisDir = mouse - transform.position;
 				thisDir.Normalize();
-				thisBullet.rigidbody.velocity = (thisDir) * (bulletSpeed);
+				thisBullet.rigidbody.velocity = thisDir * bulletSpeed;
 				if (thisDir.z < 0)
 				{
 					angle = Vector3.Angle(thisDir, new Vector3(1, 0, 0));
@@ -137,7 +137,7 @@ public class Player_beh : MonoBehaviour {
 				mouse = theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x - 15, Input.mousePosition.y - 15, theCamera.transform.position.y));
 				thisDir = mouse - transform.position;
 				thisDir.Normalize();
-				thisBullet.rigidbody.velocity = (thisDir) * (bulletSpeed);
+				thisBullet.rigidbody.velocity = thisDir * bulletSpeed;
 				if (thisDir.z < 0)
 				{
 					angle = Vector3.Angle(thisDir, new Vector3(1, 0, 0));
@@ -169,7 +169,7 @@ public class Player_beh : MonoBehaviour {
 				UpdateLives();
 			}
 		}
-		else if (((name == "Enemy2(Clone)") || (name == "Enemy3(Clone)")))
+		else if (name == "Enemy2(Clone)" || name == "Enemy3(Clone)")
 		{  //enemy (2) or (3)
 			if (name == "Enemy2(Clone)")
 			{  //if enemy (2) destroy turn on effects
@@ -338,7 +338,7 @@ public class Player_beh : MonoBehaviour {
 			Enemy2_beh.enemySpeed -= 3;
 			// Clamps to 4 only when both speeds are at or below 4; from 10 the steps are 7, then
 			// 4, then stays 4.
-			if (!(((Enemy_beh.enemySpeed) > 4)) && !(((Enemy2_beh.enemySpeed) > 4)))
+			if (!(Enemy_beh.enemySpeed > 4) && !(Enemy2_beh.enemySpeed > 4))
 			{
 				Enemy_beh.enemySpeed = 4;  //Or not exceeding below 4
 				Enemy2_beh.enemySpeed = 4;
@@ -356,7 +356,7 @@ public class Player_beh : MonoBehaviour {
 			StopBullets(  );
 			bulletFrequency -= 0.07f;
 			// From 0.3 the intervals go 0.23, 0.16, 0.09, then 0.05 as the floor.
-			if (!(((bulletFrequency) > 0.05f)))
+			if (!(bulletFrequency > 0.05f))
 			{
 				bulletFrequency = 0.05f;
 			}
@@ -389,7 +389,7 @@ public class Player_beh : MonoBehaviour {
 	
 	public virtual void UpdateLives(  ) //Keeps track of lives left during collision with enemies, else call GameOver()
 	{
-		if (((isAlive) && !(invinc)))
+		if (isAlive && !invinc)
 		{
 			// The last life ends the game straight away instead of being lost and respawned, so
 			// lives shows 1 until GameOver sets 0.
