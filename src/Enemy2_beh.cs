@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Enemy that needs two laser hits: the first hit turns it red, the second destroys it for 5
