@@ -5,8 +5,8 @@ using UnityEngine;
 public class Lazer_beh : MonoBehaviour
 {
     /// <summary>
-    /// Static, so the score outlives scene loads and is reset to 0 only by Restart in the pause
-    /// menu.
+    /// Static, so the score outlives scene loads; Player_beh.Init resets it to 0 whenever the game
+    /// level starts.
     /// </summary>
     public static int score;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4-9: moving, shooting, enemies, scoring, lives and the HUD, in level 1.</summary>
+/// <summary>Moving, shooting, enemies, scoring, lives and the HUD, in level 1.</summary>
 public class PlayTests : Levels
 {
     static GameObject Player => GameObject.Find("Player");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 and 13: power-ups appear, vanish and are picked up, in level 1.</summary>
+/// <summary>Power-ups appear, vanish and are picked up, in level 1.</summary>
 public class PowerUpTests : Levels
 {
     static List<GameObject> PickUps() => Host.Scene.FindAll(g => g.GetComponent<TimeLimitPowerUp_beh>() != null);

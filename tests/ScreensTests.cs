@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-3 and 14: the menu, the instructions, the music and the pause menu.</summary>
+/// <summary>The menu, the instructions, the music and the pause menu.</summary>
 public class ScreensTests : Levels
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 and 11: waves and spawn points, in level 1.</summary>
+/// <summary>Waves and spawn points, in level 1.</summary>
 public class WaveTests : Levels
 {
     static GameObject[] EnemyTypes => GameObject.Find("SpawnController").GetComponent<SpawnContoller_beh>().setEnemyTypeList;
