@@ -171,20 +171,9 @@ public class Player_beh : MonoBehaviour {
 		}
 		else if (name == "Enemy2(Clone)" || name == "Enemy3(Clone)")
 		{  //enemy (2) or (3)
-			if (name == "Enemy2(Clone)")
-			{  //if enemy (2) destroy turn on effects
-				if (invinc)
-				{
-					Destroy(collision.gameObject);
-					Instantiate(explosionEffect, transform.position, Quaternion.identity);
-					Lazer_beh.score++;
-					
-				}
-			}
-			// Enemy2 and Enemy3 share this branch, so a non-invincible touch by either costs a
-			// life; UpdateLives spares an invincible player, so an invincible touch of an Enemy2 is
-			// scored once, above.
-			if (invinc && name == "Enemy3(Clone)")
+			// Enemy2 and Enemy3 share this branch: an invincible touch of either scores once, and
+			// any other touch costs a life.
+			if (invinc)
 			{
 				Destroy(collision.gameObject);
 				Instantiate(explosionEffect, transform.position, Quaternion.identity);
